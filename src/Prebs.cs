@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class Prebs : MonoBehaviour {
+
+    int iMaxSCore;
+
+    void Awake()
+    {
+        // Runs in Awake so the stored high score is loaded before any Start.
+        GameState.prebs = this;
+        CheckValues();
+
+    }
+
+        void CheckValues()
+    {
+        // On first launch a 0 is written so the key exists afterwards.
+        if(!PlayerPrefs.HasKey("maxscore"))
+        {
+            GameState.iMaxScore = 0;
+            SetMaxScore();
+        }
+        else
+        {
+            iMaxSCore = PlayerPrefs.GetInt("maxscore");
+            GameState.iMaxScore = iMaxSCore;
+          
+        }
+    }
+
+    public void SetMaxScore()
+    {
+        PlayerPrefs.SetInt("maxscore", GameState.iMaxScore);
+    }
+}
