@@ -79,6 +79,8 @@ public class LevelManager : MonoBehaviour
         tMaxScore.text = GameState.iMaxScore.ToString();
         ScoreScene.SetActive(true);
 
+        // Ends this round's SpawnBalls, which AdsBack or PlayAgain could otherwise revive beside a new one.
+        StopAllCoroutines();
       StartCoroutine(WaitToStartAgain());
 
         tBigScore.text = iScore.ToString();

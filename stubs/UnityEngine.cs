@@ -85,7 +85,8 @@ namespace UnityEngine
     public class MonoBehaviour : Component
     {
         internal bool awoken, started;
-        public void StartCoroutine(IEnumerator routine) => Engine.Run(routine);
+        public void StartCoroutine(IEnumerator routine) => Engine.Run(routine, this);
+        public void StopAllCoroutines() => Engine.routines.RemoveAll(r => r.owner == this);
     }
 
     /// <summary>Position and a turn about z; a child's world position follows its parent's.</summary>
@@ -175,7 +176,7 @@ namespace UnityEngine
     {
         public static readonly List<GameObject> scene = new List<GameObject>();
         public static bool quit;
-        static readonly List<(IEnumerator routine, double due)> routines = new List<(IEnumerator, double)>();
+        internal static readonly List<(IEnumerator routine, double due, MonoBehaviour owner)> routines = new List<(IEnumerator, double, MonoBehaviour)>();
         static readonly HashSet<(CircleCollider2D, CircleCollider2D)> touching = new HashSet<(CircleCollider2D, CircleCollider2D)>();
         static int frames;
         static double time => frames * 0.02;
@@ -189,9 +190,9 @@ namespace UnityEngine
             quit = false;
         }
 
-        internal static void Run(IEnumerator routine)
+        internal static void Run(IEnumerator routine, MonoBehaviour owner)
         {
-            if (routine.MoveNext()) routines.Add((routine, time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
+            if (routine.MoveNext()) routines.Add((routine, time + ((routine.Current as WaitForSeconds)?.seconds ?? 0), owner));
         }
 
         /// <summary>Awake then Start for new scripts, FixedUpdate, contacts, Update, due coroutines, removals.</summary>
@@ -214,7 +215,7 @@ namespace UnityEngine
                     else if (touching.Add((a, b))) { Hit(a, b); Hit(b, a); }
                 }
             foreach (var s in scripts) Send(s, "Update");
-            foreach (var r in routines.Where(r => r.due <= time + 1e-6).ToList()) { routines.Remove(r); Run(r.routine); }
+            foreach (var r in routines.Where(r => r.due <= time + 1e-6).ToList()) { routines.Remove(r); Run(r.routine, r.owner); }
             touching.RemoveWhere(t => t.Item1.gameObject.destroyed || t.Item2.gameObject.destroyed);
             scene.RemoveAll(g => g.destroyed);
         }

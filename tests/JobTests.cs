@@ -172,6 +172,8 @@ public class JobTests : IDisposable
         Assert.Contains("Interstitial shown", Printed(() => Hit(false)));
         Assert.False(scene.level.ScoreScene.activeSelf);
         Assert.True(GameState.Start && !GameState.Finish);
+        Step(null, 45);
+        Assert.Empty(Balls());
     }
 
     [Fact]
