@@ -125,7 +125,7 @@ public class LevelManager : MonoBehaviour
             if (!GameState.Finish)
             {
                 iRandom = Random.Range(0, SpawnPoints.Length);
-                temp = (GameObject)Instantiate(ball, SpawnPoints[iRandom].position, new Quaternion(0, 0, 0, 0));
+                temp = Instantiate(ball, SpawnPoints[iRandom].position, new Quaternion(0, 0, 0, 0));
                 // Only spawn points 0 and 1 set a direction; other points keep the prefab's
                 // iDirection.
                 if (iRandom == 0)
