@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class Prebs : MonoBehaviour {
 
-    int iMaxSCore;
-
     void Awake()
     {
         // Runs in Awake so the stored high score is loaded before any Start.
@@ -22,8 +20,7 @@ public class Prebs : MonoBehaviour {
         }
         else
         {
-            iMaxSCore = PlayerPrefs.GetInt("maxscore");
-            GameState.iMaxScore = iMaxSCore;
+            GameState.iMaxScore = PlayerPrefs.GetInt("maxscore");
           
         }
     }
